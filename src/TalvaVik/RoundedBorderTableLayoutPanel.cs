@@ -1,0 +1,354 @@
+using System.Drawing;
+using System.Windows.Forms;
+using System.Drawing.Drawing2D;
+
+namespace TalvaVik
+{
+    /// <summary>
+    /// Table panel clipped to a shape whose four corners can each be rounded with its own size,
+    /// with an optional two-colour gradient fill.
+    /// </summary>
+    class RoundedBorderTableLayoutPanel : TableLayoutPanel
+    {
+        private Color topColor;
+        private Color bottomColor ;
+
+        private bool topLeftRound = true;
+        private bool topRightRound = true;
+        private bool bottomLeftRound = true;
+        private bool bottomRightRound = true;
+
+        private short topLeftCircleRadius = 10;
+        private short topRightCircleRadius = 10;
+        private short bottomLeftCircleRadius = 10;
+        private short bottomRightCircleRadius = 10;
+
+        private bool gradientModeEnabled = false;
+        LinearGradientMode gradientMode = LinearGradientMode.Vertical;
+
+        public RoundedBorderTableLayoutPanel()
+        {
+        
+            // UserPaint with double buffering makes OnPaint paint the whole surface without
+            // flicker.
+            this.SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
+            // Both gradient colours start as the back colour at construction time; later BackColor
+            // changes do not update them.
+            topColor = this.BackColor;
+            bottomColor = this.BackColor;
+        }
+
+
+        #region Attributes
+
+        public bool GradientModeEnabled
+        {
+            get
+            {
+                return gradientModeEnabled;
+            }
+            set
+            {
+                gradientModeEnabled = value;
+            }
+        }
+
+
+        public LinearGradientMode GradientMode
+        {
+            get
+            {
+                return gradientMode;
+            }
+            set
+            {
+                gradientMode = value;
+            }
+        }
+
+        public Color TopColor
+        {
+            get
+            {
+                return topColor;
+            }
+            set
+            {
+                topColor = value;
+            }
+        }
+
+        public Color BottomColor
+        {
+            get
+            {
+                return bottomColor;
+            }
+            set
+            {
+                bottomColor = value;
+            }
+        }
+
+        /// <summary>
+        /// Used as both the width and height of the corner arc's bounding box, so the visible
+        /// corner radius is half this value.
+        /// </summary>
+        public short TopLeftCircleRadius
+        {
+            get
+            {
+                return topLeftCircleRadius;
+            }
+            set
+            {
+                topLeftCircleRadius = value;
+            }
+        }
+
+        public short TopRightCircleRadius
+        {
+            get
+            {
+                return topRightCircleRadius;
+            }
+            set
+            {
+                topRightCircleRadius = value;
+            }
+        }
+
+        public short BottomLeftCircleRadius
+        {
+            get
+            {
+                return bottomLeftCircleRadius;
+            }
+            set
+            {
+                bottomLeftCircleRadius = value;
+            }
+        }
+
+        public short BottomRightCircleRadius
+        {
+            get
+            {
+                return bottomRightCircleRadius;
+            }
+            set
+            {
+                bottomRightCircleRadius = value;
+            }
+        }
+
+        public bool TopLeftRound
+        {
+            get
+            {
+                return topLeftRound;
+            }
+            set
+            {
+                topLeftRound = value;
+            }
+        }
+
+        public bool TopRightRound
+        {
+            get
+            {
+                return topRightRound;
+            }
+            set
+            {
+                topRightRound = value;
+            }
+        }
+
+        public bool BottomLeftRound
+        {
+            get
+            {
+                return bottomLeftRound;
+            }
+            set
+            {
+                bottomLeftRound = value;
+            }
+        }
+
+        public bool BottomRightRound
+        {
+            get
+            {
+                return bottomRightRound;
+            }
+            set
+            {
+                bottomRightRound = value;
+            }
+        }
+
+
+        #endregion
+
+        /// <summary>
+        /// The outline runs anticlockwise from the top left: left edge down, bottom edge, right
+        /// edge up, top edge back, with an arc at each rounded corner.
+        /// </summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+           
+            base.OnPaint(e);
+
+            Graphics g = e.Graphics;
+
+            #region Initial Points
+
+            int firstRed_PointX = 0;
+            int firstRed_PointY = 0;
+           
+            int redLineUp_XBot = 0;
+            int redLineUp_YBot = this.Height;
+
+            
+            int ArcBottomLeft_PointX = 0;
+            int ArcBottomLeft_PointY = this.Height;
+            
+            int secondRed_PointX = this.Width;
+            int secondRed_PointY = this.Height;
+
+            
+            int ArcBottomRight_PointX = this.Width;
+            int ArcBottomRight_PointY = this.Height ;
+
+            int redLineDown_XUp = this.Width ;
+            int redLineDown_YUp = 0;
+
+            int thirdRed_PointX = this.Width;
+            int thirdRed_PointY = 0;
+
+            int fourthRed_PointX = 0;
+            int fourthRed_PointY = 0;
+
+            #endregion
+
+            // A new path and Region are built on every paint and neither is disposed.
+            System.Drawing.Drawing2D.GraphicsPath GraphPath = new System.Drawing.Drawing2D.GraphicsPath();
+
+            #region InitialChecks
+            if (topLeftRound)
+            {
+                
+               
+                // With a rounded corner, the straight edges stop short of it by the radius value,
+                // e.g. radius 10 starts the left edge at y 10.
+                firstRed_PointY = topLeftCircleRadius;
+                fourthRed_PointX = topLeftCircleRadius;
+            }
+
+            if (bottomLeftRound)
+            {
+                redLineUp_YBot = this.Height - bottomLeftCircleRadius;
+                ArcBottomLeft_PointX = bottomLeftCircleRadius;
+            }
+
+           
+            if (bottomRightRound)
+            {
+                ArcBottomRight_PointX = this.Width - bottomRightCircleRadius;
+                secondRed_PointY = this.Height - bottomRightCircleRadius;
+            }
+
+            if (topRightRound)
+            {
+                redLineDown_YUp = topRightCircleRadius;
+                thirdRed_PointX = this.Width - topRightCircleRadius;
+            }
+
+
+            #endregion
+            
+
+            #region Conditional Drawing of Point-To-Points Line and Arcs
+
+            if (topLeftRound)
+            {
+               
+                // Sweeps from the top of the bounding ellipse to its left side, fitting the
+                // top-left corner. The edge endpoints sit at the full radius value while the arc
+                // ends at half of it, and GraphicsPath joins the gaps with straight segments.
+                GraphPath.AddArc(new Rectangle(0, 0, (int)topLeftCircleRadius, (int)topLeftCircleRadius), -90, -90);
+            }
+
+            GraphPath.AddLine(new Point(firstRed_PointX, firstRed_PointY), new Point(redLineUp_XBot, redLineUp_YBot));
+
+            if (bottomLeftRound)
+            {
+                // Starts at the left of the ellipse and sweeps back toward its bottom for the
+                // bottom-left corner.
+                GraphPath.AddArc(
+                            new System.Drawing.Rectangle(0,
+                                                        this.Height - bottomLeftCircleRadius,
+                                                        (int)bottomLeftCircleRadius, (int)bottomLeftCircleRadius),
+                            180, -90);
+            }
+
+            GraphPath.AddLine(new Point(ArcBottomLeft_PointX, ArcBottomLeft_PointY), new Point(ArcBottomRight_PointX, ArcBottomRight_PointY));
+
+            
+            if (bottomRightRound)
+            {
+                // -270 degrees is the bottom of the ellipse; sweeping back 90 reaches its right
+                // side for the bottom-right corner.
+                GraphPath.AddArc(
+                            new System.Drawing.Rectangle(this.Width - bottomRightCircleRadius,
+                                                        this.Height - bottomRightCircleRadius,
+                                                        (int)bottomRightCircleRadius, (int)bottomRightCircleRadius),
+                            -270, -90);
+
+            }
+
+            GraphPath.AddLine(new Point(secondRed_PointX, secondRed_PointY), new Point(redLineDown_XUp, redLineDown_YUp));
+
+            if (topRightRound)
+            {
+                // From the right side of the ellipse sweeping up to its top, for the top-right
+                // corner.
+                GraphPath.AddArc(
+                            this.Width - topRightCircleRadius,
+                            0, (int)topRightCircleRadius, (int)topRightCircleRadius, 0, -90);
+
+            }
+
+            GraphPath.AddLine(new Point(thirdRed_PointX, thirdRed_PointY), new Point(fourthRed_PointX, fourthRed_PointY));
+
+            #endregion
+
+
+            GraphPath.CloseFigure();
+
+            // Assigning Region clips the control, including its children, to the rounded outline;
+            // the edge is not anti-aliased.
+            this.Region = new Region(GraphPath);
+
+            // Without the gradient, only base painting shows the back colour, so the rounded shape
+            // comes from the Region alone.
+            if (gradientModeEnabled)
+            {
+                Rectangle formRect = new Rectangle(0, 0, this.Width, this.Height);
+
+                // A zero width or height makes this constructor throw, so the gradient needs a
+                // non-empty control. The brush is not disposed.
+                LinearGradientBrush br = new LinearGradientBrush(new Rectangle(0, 0, this.Width, this.Height),
+                                                          topColor,
+                                                          bottomColor,
+                                                          this.gradientMode);
+               
+                g.FillRectangle(br, formRect);
+            }
+        }
+
+    }
+}
