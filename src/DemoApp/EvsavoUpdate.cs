@@ -411,7 +411,7 @@ namespace DemoApp
 
                     // Only this exact status text counts as success. Any other status shows the
                     // server's description.
-                    if (status.Equals("Updated Successfully"))
+                    if (status.Equals("Success"))
                     {
                         lbl_StatusText.Text = "Updated Successfully . . . ";
                     }

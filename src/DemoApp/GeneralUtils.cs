@@ -2172,6 +2172,18 @@ URL_COMPONENTS lpUrlComponents);
         public bool WriteServerDetailsToDisk()
         {
             bool isWriteSuccess = false;
+            try
+            {
+                using (StreamWriter writer = new StreamWriter(getSettingsFile()))
+                {
+                    writer.WriteLine(GlobalData.getInstance().EmailID + ":-:" + Encrypt(GlobalData.getInstance().Password));
+                }
+                isWriteSuccess = true;
+            }
+            catch (Exception e)
+            {
+                Logger.Log("WriteServerDetailsToDisk : Exception " + e.Message + " StackTrace : " + e.StackTrace);
+            }
             return isWriteSuccess;
         }
 

@@ -70,6 +70,9 @@ namespace DemoApp {
             apmUpdateScreen1.Dock = DockStyle.Fill;
             apmSaveSettings.Dock = DockStyle.Fill;
             screen_Preview.Dock = DockStyle.Fill;
+            screen_EvsavoLocations.Dock = DockStyle.Fill;
+            screen_EvsavoSave.Dock = DockStyle.Fill;
+            evsavoUpdate.Dock = DockStyle.Fill;
 		    // The child at index 0 of holderPanel is the screen in front; Back and Next read
 		    // Controls[0] to know the current step, so every screen change goes through
 		    // SetChildIndex(..., 0).
@@ -90,6 +93,7 @@ namespace DemoApp {
 
             // Lets the save settings screen enable or disable the wizard's buttons by name.
             apmSaveSettings.enableButton += enableNavigationButtons;
+            screen_EvsavoSave.enableButton += enableNavigationButtons;
 		}
        /// <summary>
        /// Makes RemoveMenu read its position argument as a zero-based index, not a command ID.
@@ -291,13 +295,25 @@ namespace DemoApp {
             // Every child of holderPanel is a UserControl, so the cast holds.
             UserControl UCurrentScreen = (UserControl)holderPanel.Controls[0];
             
-            if(UCurrentScreen.Equals(apmSaveSettings))
+            // isBackAllowed is asked only with evsavoUpdate in front; false brings its step list back.
+            if(UCurrentScreen.Equals(apmSaveSettings) || UCurrentScreen.Equals(screen_EvsavoLocations) || (UCurrentScreen.Equals(evsavoUpdate) && evsavoUpdate.isBackAllowed()))
 			{
 				btn_Back.Enabled=false;
 				holderPanel.Controls.SetChildIndex(screen_Preview,0);
                 btn_Next.Text = TranslationManager.GetString("apm.PreviewSave.buttonNext.Text");
 				btn_Next.Tag="Next";
                 Text = TranslationManager.GetString("apm.PreviewSave.preivewTransaction.Text");
+            }
+            else if (UCurrentScreen.Equals(evsavoUpdate))
+            {
+                btn_Next.Text = TranslationManager.GetString("apm.PreviewSave.buttonNext.Text");
+                btn_Next.Tag = "Next";
+            }
+            else if (UCurrentScreen.Equals(screen_EvsavoSave))
+            {
+                holderPanel.Controls.SetChildIndex(screen_EvsavoLocations, 0);
+                btn_Next.Text = TranslationManager.GetString("apm.PreviewSave.buttonNext.Text");
+                btn_Next.Tag = "Next";
             }
             else if (UCurrentScreen.Equals(apmUpdateScreen1))
             {
@@ -330,7 +346,23 @@ namespace DemoApp {
 						return ;
 					}
 			     
-					if (ActionCode == (int)ActionType.NewSequence)
+					if (ToolCode == (int)ToolType.Evsavo && ActionCode == (int)ActionType.NewSequence)
+					{
+						Logger.Log("Showing Evsavo Locations Screen  . . . ");
+						holderPanel.Controls.SetChildIndex(screen_EvsavoLocations, 0);
+						screen_EvsavoLocations.LoadLocations();
+						btn_Back.Enabled = true;
+						Text = TranslationManager.GetString("apm.PreviewSave.saveTransaction.Text");
+					}
+					else if (ToolCode == (int)ToolType.Evsavo && ActionCode == (int)ActionType.Update)
+					{
+						Logger.Log("Showing Evsavo Update Screen  . . . ");
+						holderPanel.Controls.SetChildIndex(evsavoUpdate, 0);
+						evsavoUpdate.startTransactionNameLoading();
+						btn_Back.Enabled = true;
+						Text = TranslationManager.GetString("apm.PreviewSave.updateTransaction.Text");
+					}
+					else if (ActionCode == (int)ActionType.NewSequence)
 					{
 						Logger.Log("Showing APM Save Settings Screen  . . . ");
 
@@ -360,11 +392,26 @@ namespace DemoApp {
 					}
 					return ;
 			}
-			else if(UCurrentScreen.Equals(apmSaveSettings))
+			else if(UCurrentScreen.Equals(screen_EvsavoLocations))
+			{
+				if (!screen_EvsavoLocations.isDataValid())
+				{
+					return;
+				}
+				csExWB.GlobalData.getInstance().PrimaryLocation = screen_EvsavoLocations.PrimaryLocation;
+				csExWB.GlobalData.getInstance().SecondaryLocations = screen_EvsavoLocations.SecondaryLocations;
+				holderPanel.Controls.SetChildIndex(screen_EvsavoSave, 0);
+				screen_EvsavoSave.loadData();
+				btn_Next.Text = TranslationManager.GetString("apm.PreviewSave.buttonSave.Text");
+				btn_Next.Tag = "Save";
+			}
+			else if(UCurrentScreen.Equals(apmSaveSettings) || UCurrentScreen.Equals(screen_EvsavoSave))
 			{
                 Logger.Log("APM Save Button Clicked");
+                // EvsavoSaveComponent is an APM_SaveSettings that saves to Evsavo.
+                APM_SaveSettings saveScreen = (APM_SaveSettings)UCurrentScreen;
 
-		        if(!apmSaveSettings.isDataValid())
+		        if(!saveScreen.isDataValid())
 		        {
 			       return ;
 		        }
@@ -373,7 +420,7 @@ namespace DemoApp {
 				btn_Back.Enabled=false;
 				btn_Next.Enabled=false;
                 Text = TranslationManager.GetString("apm.PreviewSave.saveTransaction.Text");
-				apmSaveSettings.initSaveOperation();
+				saveScreen.initSaveOperation();
                 btn_Cancel.Text = TranslationManager.GetString("apm.PreviewSave.buttonClose.Text");
 				btn_Cancel.Tag="Close";
 			}
@@ -413,7 +460,27 @@ namespace DemoApp {
 				}
 				return;
 			}
-			
+			else if(UCurrentScreen.Equals(evsavoUpdate))
+			{
+				if (!evsavoUpdate.isDataValid())
+				{
+					return;
+				}
+				// The first Next shows the comparison and turns Next into Update; the next one
+				// starts the update.
+				if (!evsavoUpdate.nextClicked())
+				{
+					btn_Next.Text = TranslationManager.GetString("apm.PreviewSave.buttonUpdate.Text");
+					btn_Next.Tag = "Update";
+				}
+				else
+				{
+					btn_Back.Enabled = false;
+					btn_Cancel.Text = TranslationManager.GetString("apm.PreviewSave.buttonClose.Text");
+					btn_Cancel.Tag = "Close";
+					evsavoUpdate.initUpdateOperation();
+				}
+			}
 		}
 
 
