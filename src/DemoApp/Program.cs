@@ -140,6 +140,11 @@ namespace DemoApp
                 }
             }
 
+            // An exception in an event handler is printed and the program goes on, as the Continue
+            // of the Windows error dialog does; without a handler Mono ends the program. The
+            // wizard's Load, whose User32 calls fail on Mono, needs this.
+            Application.ThreadException += (sender, e) => Console.WriteLine(e.Exception);
+
             Application.EnableVisualStyles();
 
             Application.SetCompatibleTextRenderingDefault(false);

@@ -24,7 +24,12 @@ namespace DemoApp.Tests
 
         public static T Find<T>(Control root, string name) where T : Control
         {
-            return (T)root.Controls.Find(name, true).Single();
+            return (T)All(root).Single(c => c.Name == name);
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> All(Control root)
+        {
+            return root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
 
         public static void Click(Control root, string buttonName)
