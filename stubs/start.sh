@@ -14,7 +14,8 @@ certs=$here/certs
 mkdir -p "$certs"
 cd "$certs"
 if [ ! -f server.pem ]; then
-  openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=DemoApp stand-in CA" \
+  # A CA's own name each time: Mono's trust store files CAs by name and keeps the first.
+  openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=DemoApp stand-in CA $(date +%s%N)" \
     -keyout ca.key -out ca.pem 2>/dev/null
   openssl req -newkey rsa:2048 -nodes -subj "/CN=www.monitoring-service.example" \
     -keyout server.key -out server.csr 2>/dev/null
