@@ -251,6 +251,7 @@ namespace DemoApp
             // 
             this.list_OldUrls.Dock = System.Windows.Forms.DockStyle.Fill;
             this.list_OldUrls.Name = "list_OldUrls";
+            this.list_OldUrls.IntegralHeight = false;
             // 
             // compareURLScreen1
             // 

@@ -164,7 +164,7 @@ namespace DemoApp
             // 
             // num_PollInterval
             // 
-            this.num_PollInterval.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.num_PollInterval.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.num_PollInterval.Maximum = new decimal(new int[] { 1440, 0, 0, 0 });
             this.num_PollInterval.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
             this.num_PollInterval.Name = "num_PollInterval";

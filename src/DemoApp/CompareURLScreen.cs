@@ -96,11 +96,13 @@ namespace DemoApp
             // 
             this.list_StoredSteps.Dock = System.Windows.Forms.DockStyle.Fill;
             this.list_StoredSteps.Name = "list_StoredSteps";
+            this.list_StoredSteps.IntegralHeight = false;
             // 
             // list_RecordedSteps
             // 
             this.list_RecordedSteps.Dock = System.Windows.Forms.DockStyle.Fill;
             this.list_RecordedSteps.Name = "list_RecordedSteps";
+            this.list_RecordedSteps.IntegralHeight = false;
             // 
             // CompareURLScreen
             // 

@@ -25,6 +25,14 @@ namespace DemoApp
         {
             grid_Steps.DataSource = null;
             grid_Steps.DataSource = GlobalData.getInstance().FilteredURLs;
+        }
+
+        /// <summary>
+        /// The columns are made from URLData once the binding is done; the address and what the
+        /// browser saw of it are not for editing.
+        /// </summary>
+        private void grid_Steps_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
+        {
             if (grid_Steps.Columns.Count > 0)
             {
                 grid_Steps.Columns["URL"].ReadOnly = true;
@@ -75,6 +83,7 @@ namespace DemoApp
             this.grid_Steps.AutoGenerateColumns = true;
             this.grid_Steps.Dock = System.Windows.Forms.DockStyle.Fill;
             this.grid_Steps.Name = "grid_Steps";
+            this.grid_Steps.DataBindingComplete += new System.Windows.Forms.DataGridViewBindingCompleteEventHandler(this.grid_Steps_DataBindingComplete);
             // 
             // PreviewScreen
             // 
