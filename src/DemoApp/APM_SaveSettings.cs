@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Windows.Forms;
 using csExWB;
@@ -55,11 +54,11 @@ namespace DemoApp
         public virtual void initSaveOperation()
         {
             startLoading("Saving . . .");
-            System.Threading.Thread thread = new System.Threading.Thread(SaveToServer);
+            System.Threading.Thread thread = new System.Threading.Thread(saveTransaction);
             thread.Start();
         }
 
-        private void SaveToServer()
+        private void saveTransaction()
         {
             Hashtable result = GeneralUtils.getInstance().SaveToAPMServer();
             showResult((string)result["Desc"], "Success".Equals(result["Status"]));

@@ -40,8 +40,11 @@ namespace DemoApp
 
         protected override void Dispose(bool disposing)
         {
-            GeneralUtils.getInstance().processSaveResult -= onSaveResult;
-            GeneralUtils.getInstance().processSaveException -= onSaveException;
+            if (disposing)
+            {
+                GeneralUtils.getInstance().processSaveResult -= onSaveResult;
+                GeneralUtils.getInstance().processSaveException -= onSaveException;
+            }
             base.Dispose(disposing);
         }
     }

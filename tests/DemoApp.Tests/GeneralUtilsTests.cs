@@ -44,7 +44,7 @@ namespace DemoApp.Tests
         [Fact]
         public void EvsavoSignInStoresTheKeyAndTheCredentialsWithThePasswordEncrypted()
         {
-            data.EmailID = null;
+            File.Delete(utils.getSettingsFile());
             UI.SignInToEvsavo();
             Assert.False(string.IsNullOrEmpty(data.ApiKey));
 
