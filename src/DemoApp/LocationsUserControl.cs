@@ -216,6 +216,9 @@ namespace DemoApp
             {
                 components.Dispose();
             }
+            // GeneralUtils outlives the wizard: a closed wizard's screen must not be called with the
+            // next wizard's locations.
+            GeneralUtils.getInstance().populateLocations -= this.LocationsUserControl_populateLocations;
             base.Dispose(disposing);
         }
 

@@ -122,6 +122,12 @@ namespace DemoApp.Tests
             UI.SignInToEvsavo();
             UI.Record("http://shop.example.com/", "http://shop.example.com/cart");
             string name = UI.NewName("evsavo-save");
+            // A wizard closed earlier in the session must leave the next one its locations and result.
+            using (PreviewWizard earlier = OpenWizard(2, 1))
+            {
+                UI.Click(earlier, "btn_Next");
+                UI.WaitFor(() => UI.Find<ComboBox>(earlier, "cmb_PrimaryLocations").Items.Count > 0);
+            }
             using (PreviewWizard wizard = OpenWizard(2, 1))
             {
                 UI.Click(wizard, "btn_Next");
