@@ -29,13 +29,17 @@ namespace DemoApp
 
         /// <summary>
         /// The columns are made from URLData once the binding is done; the address and what the
-        /// browser saw of it are not for editing.
+        /// browser saw of it are not for editing, the rest is (Mono makes every column of a list
+        /// that is no IBindingList read-only).
         /// </summary>
         private void grid_Steps_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
         {
             if (grid_Steps.Columns.Count > 0)
             {
-                grid_Steps.Columns["URL"].ReadOnly = true;
+                foreach (DataGridViewColumn column in grid_Steps.Columns)
+                {
+                    column.ReadOnly = column.Name == "URL";
+                }
                 grid_Steps.Columns["ResponseHeaders"].Visible = false;
                 grid_Steps.Columns["PostString"].Visible = false;
             }

@@ -37,6 +37,16 @@ namespace DemoApp.Tests
             Find<Button>(root, buttonName).PerformClick();
         }
 
+        /// <summary>Types into a grid's cell as a user does: the cell's own editor, then Enter.</summary>
+        public static void TypeInto(DataGridView grid, DataGridViewCell cell, string text)
+        {
+            grid.CurrentCell = cell;
+            grid.BeginEdit(true);
+            Assert.NotNull(grid.EditingControl);
+            grid.EditingControl.Text = text;
+            grid.EndEdit();
+        }
+
         public static void WaitFor(Func<bool> condition)
         {
             DateTime end = DateTime.Now.AddSeconds(60);

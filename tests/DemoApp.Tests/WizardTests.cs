@@ -63,7 +63,8 @@ namespace DemoApp.Tests
             {
                 DataGridView grid = UI.Find<DataGridView>(wizard, "grid_Steps");
                 Assert.Equal(3, grid.Rows.Count);
-                grid.Rows[1].Cells["StepName"].Value = "Log in";
+                UI.TypeInto(grid, grid.Rows[1].Cells["StepName"], "Log in");
+                UI.TypeInto(grid, grid.Rows[2].Cells["ResponseCode"], "302");
                 UI.Click(wizard, "btn_Next");
                 Assert.Equal("&Save", UI.Find<Button>(wizard, "btn_Next").Text);
 
@@ -80,7 +81,9 @@ namespace DemoApp.Tests
                 Assert.Equal("Transaction saved successfully", status.Text);
             }
             Assert.Equal(new[] { "http://shop.example.com/", "http://shop.example.com/login?user=a&next=cart", "http://shop.example.com/cart" }, UI.StoredAddresses(name));
-            Assert.Equal("Log in", ((System.Xml.XmlElement)UI.StoredTransaction(name).GetElementsByTagName("Url")[1]).GetAttribute("stepName"));
+            System.Xml.XmlDocument stored = UI.StoredTransaction(name);
+            Assert.Equal("Log in", ((System.Xml.XmlElement)stored.GetElementsByTagName("Url")[1]).GetAttribute("stepName"));
+            Assert.Equal("302", ((System.Xml.XmlElement)stored.GetElementsByTagName("HTTPResponseCode")[2]).GetAttribute("code"));
         }
 
         [Fact]
