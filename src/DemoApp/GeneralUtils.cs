@@ -606,7 +606,7 @@ URL_COMPONENTS lpUrlComponents);
             string hostname = GlobalData.getInstance().HostName;
             string port = GlobalData.getInstance().PortNo.ToString();
 
-            transactionName = transactionName.Replace("+", "%2B");
+            transactionName = HttpUtility.UrlEncode(transactionName);
 
             ArrayList urlList = new ArrayList();
             HttpWebResponse response = null;
@@ -621,9 +621,9 @@ URL_COMPONENTS lpUrlComponents);
                     return urlList;
                 }
 
-                ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 
-                string postData = "username=" + userName + "&password=" + password + "&seqname=" + transactionName;
+                string postData = "username=" + HttpUtility.UrlEncode(userName) + "&password=" + HttpUtility.UrlEncode(password) + "&seqname=" + transactionName;
 
                 byte[] data = UTF8Encoding.UTF8.GetBytes(postData);
 
@@ -764,9 +764,9 @@ URL_COMPONENTS lpUrlComponents);
                     Logger.Log("GetTransactionNames :: Returning empty list because proxy problem in CheckForWebSiteConnectivity . . ");
                     return ht;
                 }
-                ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 
-                string postData = "username=" + userName + "&password=" + password;
+                string postData = "username=" + HttpUtility.UrlEncode(userName) + "&password=" + HttpUtility.UrlEncode(password);
 
                 byte[] data = UTF8Encoding.UTF8.GetBytes(postData);
 
@@ -880,11 +880,11 @@ URL_COMPONENTS lpUrlComponents);
 
                 string generatedXML = getInstance().GenerateAPMSaveXML();
 
-                string postData = "version=6.0.3&username=" + userName + "&password=" + password + "&transactionID=" + tranName + "&pollinterval=" + pollInterval + "&seqinfo=" + generatedXML;
+                string postData = "version=6.0.3&username=" + HttpUtility.UrlEncode(userName) + "&password=" + HttpUtility.UrlEncode(password) + "&transactionID=" + HttpUtility.UrlEncode(tranName) + "&pollinterval=" + pollInterval + "&seqinfo=" + generatedXML;
 
                 if (useHttps)
                 {
-                    ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+                    ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                 }
 
                 byte[] data = UTF8Encoding.UTF8.GetBytes(postData);
@@ -989,11 +989,11 @@ URL_COMPONENTS lpUrlComponents);
 
                 string generatedXML = getInstance().GenerateAPMSaveXML();
 
-                string postData = "version=6.0.3&username=" + userName + "&password=" + password + "&transactionname=" + tranName + "&pollinterval=" + pollInterval + "&seqinfo=" + generatedXML;
+                string postData = "version=6.0.3&username=" + HttpUtility.UrlEncode(userName) + "&password=" + HttpUtility.UrlEncode(password) + "&transactionname=" + HttpUtility.UrlEncode(tranName) + "&pollinterval=" + pollInterval + "&seqinfo=" + generatedXML;
 
                 if (useHttps)
                 {
-                    ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+                    ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                 }
 
                 byte[] data = UTF8Encoding.UTF8.GetBytes(postData);
@@ -1089,12 +1089,12 @@ URL_COMPONENTS lpUrlComponents);
                     return returnHashTable;
                 }
                 System.Diagnostics.Debug.WriteLine("URL : " + urlString);
-                string postData = "userName=" + userName + "&password=" + password + "&resourceID=" + resourceID;
+                string postData = "userName=" + HttpUtility.UrlEncode(userName) + "&password=" + HttpUtility.UrlEncode(password) + "&resourceID=" + HttpUtility.UrlEncode(resourceID);
 
 
                 if (useHttps)
                 {
-                    ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+                    ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                 }
 
                 Byte[] data = UTF8Encoding.UTF8.GetBytes(postData);
@@ -1213,12 +1213,12 @@ URL_COMPONENTS lpUrlComponents);
                 }
 
                 Logger.Log("LoadAPMSequenceNames :: URL : " + urlString);
-                string postData = "userName=" + userName + "&password=" + password;
+                string postData = "userName=" + HttpUtility.UrlEncode(userName) + "&password=" + HttpUtility.UrlEncode(password);
 
 
                 if (useHttps)
                 {
-                    ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+                    ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                 }
 
                 Byte[] data = UTF8Encoding.UTF8.GetBytes(postData);
@@ -1323,15 +1323,15 @@ URL_COMPONENTS lpUrlComponents);
 
             try
             {
-                String urlString = protocolType + hostname + ":" + port + "/AppManager/json/Authenticator?j_username=" + userName + "&j_password=" + password;
+                String urlString = protocolType + hostname + ":" + port + "/AppManager/json/Authenticator";
         
                 System.Diagnostics.Debug.WriteLine("URL : " + urlString);
 
-                string postData = "userName=" + userName + "&password=" + password;
+                string postData = "userName=" + HttpUtility.UrlEncode(userName) + "&password=" + HttpUtility.UrlEncode(password) + "&j_username=" + HttpUtility.UrlEncode(userName) + "&j_password=" + HttpUtility.UrlEncode(password);
 
                 if (useHttps)
                 {
-                    ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+                    ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                 }
 
 
@@ -1434,7 +1434,7 @@ URL_COMPONENTS lpUrlComponents);
                     Logger.Log(" CheckForWebSiteConnectivity : Attempting to connect for the " + count + " time to website " + website);
                     count++;
 
-                    ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+                    ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                     HttpWebRequest hwr = (HttpWebRequest)WebRequest.Create(website);
                     hwr.Method = "GET";
 
@@ -1496,8 +1496,8 @@ URL_COMPONENTS lpUrlComponents);
                 }
                 String urlString = "https://" + hostname + ":" + port + "/androidModule.do";
 
-                ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
-                String postData = "execute=userAuthentication&username=" + emailID + "&password=" + password;
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
+                String postData = "execute=userAuthentication&username=" + HttpUtility.UrlEncode(emailID) + "&password=" + HttpUtility.UrlEncode(password);
                 Logger.Log("GetAndStoreAPIKey URL :: " + urlString + " EmailID : " + emailID);
 
                 Byte[] data = UTF8Encoding.UTF8.GetBytes(postData);
@@ -1633,9 +1633,9 @@ URL_COMPONENTS lpUrlComponents);
                 }
 
                 string generatedXML = GenerateSite24SaveXML(transactionName, "10");
-				String monitorID= GlobalData.getInstance().UpdateSequenceID.Replace("+","%2B");
+				String monitorID= HttpUtility.UrlEncode(GlobalData.getInstance().UpdateSequenceID);
 				
-                string paramstring = "version=1.0.0&username=" + username + "&password=" + password + "&transactionname=" + transactionName + "&transactionid="+monitorID+"&pollinterval=10&seqinfo=" + generatedXML;
+                string paramstring = "version=1.0.0&username=" + HttpUtility.UrlEncode(username) + "&password=" + HttpUtility.UrlEncode(password) + "&transactionname=" + HttpUtility.UrlEncode(transactionName) + "&transactionid="+monitorID+"&pollinterval=10&seqinfo=" + generatedXML;
 
                 string urlString = "https://" + HostName + ":" + PortNo + "/createurlsequence.do?actionmethod=updateUrlSeq&type=newtool";
 
@@ -1756,9 +1756,9 @@ URL_COMPONENTS lpUrlComponents);
                     return;
                 }
 
-                paramstring += "&username=" + username +
-                               "&password=" + password +
-                               "&transactionname=" + applicationName +
+                paramstring += "&username=" + HttpUtility.UrlEncode(username) +
+                               "&password=" + HttpUtility.UrlEncode(password) +
+                               "&transactionname=" + HttpUtility.UrlEncode(applicationName) +
                                "&pollinterval=" + pollInterval +
                                "&seqinfo=" + generatedXML;
                 string urlString = "https://" + HostName + ":" + PortNo + "/createurlsequence.do?actionmethod=createUrlSeq&type=newtool";
@@ -2201,7 +2201,7 @@ URL_COMPONENTS lpUrlComponents);
 
                 String urlString = "https://www.monitoring-service.example:443/createurlsequence.do?actionmethod=getWebAppLocations&type=newtool";
 
-                ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 
                 HttpWebRequest httpRequest = (HttpWebRequest)WebRequest.Create(urlString);
                 httpRequest.Method = "GET";

@@ -68,6 +68,7 @@ namespace DemoApp.Tests
             Hashtable signIn = new Hashtable { { "userName", UI.User }, { "password", UI.Password }, { "hostName", "localhost" }, { "portNo", 443 }, { "useHttps", true } };
             Assert.True(utils.isCredentialsValid(signIn));
             Assert.True(data.UseHttps);
+            Assert.Equal(SecurityProtocolType.Tls12, ServicePointManager.SecurityProtocol);
             Assert.Equal(443, data.PortNo);
             Assert.False(string.IsNullOrEmpty(data.ApiKey));
 

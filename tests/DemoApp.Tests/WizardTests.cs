@@ -58,7 +58,7 @@ namespace DemoApp.Tests
         {
             UI.SignInToAppManager();
             UI.Record("http://shop.example.com/", "http://shop.example.com/login?user=a&next=cart", "http://shop.example.com/cart");
-            string name = UI.NewName("apm-save");
+            string name = UI.NewName("R&D + QA 100%");
             using (PreviewWizard wizard = OpenWizard(1, 1))
             {
                 DataGridView grid = UI.Find<DataGridView>(wizard, "grid_Steps");
