@@ -1566,6 +1566,7 @@ URL_COMPONENTS lpUrlComponents);
                                     GlobalData.getInstance().ApiKey = APIKey;
                                     //Store credentials the settings file
                                     WriteServerDetailsToDisk();
+                                    return true;
                                 }
                             }
                         }
@@ -1602,7 +1603,7 @@ URL_COMPONENTS lpUrlComponents);
                     }
                 }
             }
-            return true;
+            return false;
         }
 
 
@@ -1753,6 +1754,7 @@ URL_COMPONENTS lpUrlComponents);
                 if (!CheckForWebSiteConnectivity("https://" + HostName + ":" + PortNo))
                 {
                     Logger.Log("SaveToServer : returning because of proxy problem  ");
+                    processSaveResultHandler(null);
                     return;
                 }
 
@@ -1950,7 +1952,7 @@ URL_COMPONENTS lpUrlComponents);
                 {
                     using (StreamWriter sw = new StreamWriter(logfile))
                     {
-                        sw.WriteLine(UTF8Encoding.UTF8.GetString(stringStream.ToArray()));
+                        sw.WriteLine(Regex.Replace(UTF8Encoding.UTF8.GetString(stringStream.ToArray()), "password=\"[^\"]*\"", "password=\"*****\""));
                     }
                 }
             }
@@ -2025,9 +2027,8 @@ URL_COMPONENTS lpUrlComponents);
                         {
                             String newpostString = HttpUtility.UrlDecode(ud.PostString);
                             newpostString = replaceSpecialCharacters(newpostString);
-                            ud.PostString = newpostString;
-                            writer.WriteElementString("PostData", ud.PostString);
-                            System.Diagnostics.Debug.WriteLine("Post String  ****************** = " + ud.PostString);
+                            writer.WriteElementString("PostData", newpostString);
+                            System.Diagnostics.Debug.WriteLine("Post String  ****************** = " + newpostString);
                             writer.WriteElementString("Header", "content-type: application/x-www-form-urlencoded");
                         }
                         else
@@ -2066,7 +2067,7 @@ URL_COMPONENTS lpUrlComponents);
                 writer.WriteEndElement();
                 writer.Flush();
                 writer.Close();
-                Logger.Log("GenerateSite24SaveXML :: " + UTF8Encoding.UTF8.GetString(stringStream.ToArray()));
+                Logger.Log("GenerateSite24SaveXML :: " + Regex.Replace(UTF8Encoding.UTF8.GetString(stringStream.ToArray()), "password=\"[^\"]*\"", "password=\"*****\""));
             }
             catch (Exception e)
             {
@@ -2215,12 +2216,15 @@ URL_COMPONENTS lpUrlComponents);
                     {
                         res = "North America:;:California,New Jersey,Texas,Dallas,Seattle,Chicago,Virginia,New York,Los Angeles,Denver,Kansas,Washington,Montreal,Phoenix,Atlanta,Toronto,:-:South America:;:Rio de Janeiro,Sao Paulo,:-:Europe:;:Netherlands,London,Cologne,Sweden,France,Ireland,Spain,Italy,Munich,Brussels,Copenhagen,:-:Asia:;:Singapore,Japan,China,Chennai,Hong Kong,Mumbai,Istanbul,Tel Aviv,Tokyo,:-:Others:;:South Africa,Melbourne,Sydney,Auckland,:-:";
                     }
-                    using (responseStream = response.GetResponseStream())
+                    else
                     {
-                        using (sr = new StreamReader(responseStream))
+                        using (responseStream = response.GetResponseStream())
                         {
-                            res = sr.ReadToEnd();
-                            Logger.Log("getLocations : Reponse from Server  : " + res);
+                            using (sr = new StreamReader(responseStream))
+                            {
+                                res = sr.ReadToEnd();
+                                Logger.Log("getLocations : Reponse from Server  : " + res);
+                            }
                         }
                     }
 

@@ -63,6 +63,21 @@ namespace DemoApp.Tests
         }
 
         [Fact]
+        public void EvsavoSaveXmlKeepsThePostDataAcrossSavesAndLogsNoPassword()
+        {
+            string password = "site-" + Guid.NewGuid().ToString("N");
+            data.FilteredURLs.Clear();
+            data.FilteredURLs.Add(new URLData { URL = "http://shop.example.com/login", PostString = "user=a&next=cart", UserName = "site-user", Password = password });
+            string saved = utils.GenerateSite24SaveXML("shop", "10");
+            Assert.Contains(password, saved);
+            Assert.Equal(saved, utils.GenerateSite24SaveXML("shop", "10"));
+
+            string log = File.ReadAllText(Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), "DemoApp.log"));
+            Assert.Contains("site-user", log);
+            Assert.DoesNotContain(password, log);
+        }
+
+        [Fact]
         public void AppManagerSignInOverHttpsAndHttp()
         {
             Hashtable signIn = new Hashtable { { "userName", UI.User }, { "password", UI.Password }, { "hostName", "localhost" }, { "portNo", 443 }, { "useHttps", true } };

@@ -154,8 +154,12 @@ namespace DemoApp.Tests
 
                 UserControl screen = UI.Find<UserControl>(wizard, "screen_EvsavoSave");
                 UI.Find<TextBox>(screen, "txt_Name").Text = name;
-                UI.Click(wizard, "btn_Next");
                 Label status = UI.Find<Label>(screen, "lbl_StatusText");
+                data.PortNo = 1;
+                UI.Click(wizard, "btn_Next");
+                UI.WaitFor(() => status.Text == "Save Operation : Failed");
+                data.PortNo = 443;
+                UI.Click(wizard, "btn_Next");
                 UI.WaitFor(() => status.Text.Length > 0);
                 Assert.Equal("Created Successfully", status.Text);
             }
