@@ -13,13 +13,13 @@ namespace DemoApp
     static class Program
     {
         [DllImport("Kernel32.dll", CallingConvention = CallingConvention.StdCall)]
-        static extern int LoadLibrary([MarshalAs(UnmanagedType.LPStr)] string strLibraryName);
+        static extern IntPtr LoadLibrary([MarshalAs(UnmanagedType.LPStr)] string strLibraryName);
 
         [DllImport("Kernel32.dll", CallingConvention = CallingConvention.StdCall)]
-        static extern int FreeLibrary(int hModule);
+        static extern int FreeLibrary(IntPtr hModule);
 
         [DllImport("Kernel32.dll", CallingConvention = CallingConvention.StdCall)]
-        static extern IntPtr GetProcAddress(int hModule, [MarshalAs(UnmanagedType.LPStr)] String lpProcName);
+        static extern IntPtr GetProcAddress(IntPtr hModule, [MarshalAs(UnmanagedType.LPStr)] String lpProcName);
 
         [UnmanagedFunctionPointer(CallingConvention.StdCall)]
         public delegate UInt32 DllRegUnRegAPI();
@@ -73,11 +73,10 @@ namespace DemoApp
 
                 // The library is loaded from the executable's own folder, so it must be shipped
                 // next to the exe.
-                int hmodule = LoadLibrary(folderName + @"/ComUtilities.dll");
+                IntPtr hmodule = LoadLibrary(folderName + @"/ComUtilities.dll");
 
-                // LoadLibrary returns zero on failure. Any positive handle means the library was
-                // loaded.
-                if (hmodule > 0)
+                // LoadLibrary returns zero on failure. Any other handle means the library was loaded.
+                if (hmodule != IntPtr.Zero)
                 {
                     IntPtr pDllRegister = IntPtr.Zero;
 
