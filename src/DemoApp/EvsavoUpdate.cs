@@ -309,8 +309,10 @@ namespace DemoApp
             {
                 Hashtable tNames = GeneralUtils.getInstance().GetTransactionNames();
                 
-                if (tNames == null)
+                // An empty table means the server could not be reached.
+                if (tNames == null || tNames.Count == 0)
                 {
+                    this.BeginInvoke(new MethodInvoker(stopLoading));
                     MessageBox.Show("Error while fetching Transaction Names for User ");
 
                     return;
@@ -318,9 +320,15 @@ namespace DemoApp
 
                 populateTransactionNames(tNames);
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Logger.Log("EvsavoUpdate.loadTransactionNames :: Exception " + e.Message + " StackTrace : " + e.StackTrace);
 
+                // A closed screen has no handle and nothing left to unlock.
+                if (this.IsHandleCreated)
+                {
+                    this.BeginInvoke(new MethodInvoker(stopLoading));
+                }
             }
         }
 
@@ -434,7 +442,14 @@ namespace DemoApp
             }
             catch (Exception e)
             {
-                lbl_StatusText.Text = "Error occurred : " + e.Message;
+                if (this.IsHandleCreated)
+                {
+                    this.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        stopLoading();
+                        lbl_StatusText.Text = "Error occurred : " + e.Message;
+                    }));
+                }
 
                 Logger.addTragedyString("Error Message : " + e.Message);
                 Logger.addTragedyString("StackTrace : " + e.StackTrace);

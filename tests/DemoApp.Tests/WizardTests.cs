@@ -210,6 +210,22 @@ namespace DemoApp.Tests
         }
 
         [Fact]
+        public void EvsavoUpdateUnlocksItsScreenWhenTheNamesCannotBeFetched()
+        {
+            UI.SignInToEvsavo();
+            data.Password = "wrong";
+            UI.Record("http://shop.example.com/");
+            using (PreviewWizard wizard = OpenWizard(2, 2))
+            {
+                ComboBox names = UI.Find<ComboBox>(UI.Find<UserControl>(wizard, "evsavoUpdate"), "cmb_TransNames");
+                UI.AnswerMessageBox("OK");
+                UI.Click(wizard, "btn_Next");
+                Assert.False(names.Enabled);
+                UI.WaitFor(() => names.Enabled && !Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm"));
+            }
+        }
+
+        [Fact]
         public void WizardRefusesNoStepsGoesBackAndReopensTheButtonsAfterAFailedSave()
         {
             UI.SignInToAppManager();
