@@ -22,6 +22,7 @@ namespace DemoApp
         private SecondayLocationTree secondayLocationTree1;
 
         private string errorMessage = null;
+        private bool locationsLoading = false;
         public string getErrorMessage()
         {
           return errorMessage;
@@ -73,6 +74,7 @@ namespace DemoApp
                     }
                 }
                 cmb_PrimaryLocations.Enabled = true;
+                locationsLoading = false;
                 // If no item equals this text, the combo keeps no selection and validation later
                 // asks for a primary location.
                 cmb_PrimaryLocations.SelectedItem = "California";
@@ -153,10 +155,11 @@ namespace DemoApp
 
         public void LoadLocations()
         {
-            // An empty combo is taken to mean locations are not loaded yet, so a repeat call while
-            // a load is running starts another thread and adds the handler again.
-            if (cmb_PrimaryLocations.Items.Count == 0)
+            // An empty combo is taken to mean locations are not loaded yet; a repeat call while a
+            // load is running waits for that load.
+            if (cmb_PrimaryLocations.Items.Count == 0 && !locationsLoading)
             {
+                locationsLoading = true;
                 Controls.SetChildIndex(loadingAnimationControl1, 0);
                 loadingAnimationControl1.AnimationControl.start();
 

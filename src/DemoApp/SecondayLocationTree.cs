@@ -129,16 +129,15 @@ namespace DemoApp
         }
 
         /// <summary>
-        /// Wired to MouseClick, so keyboard toggles do not reach this handler and leave the node
-        /// and sub-locations unchanged.
+        /// Wired to Click, so a toggle with the mouse or the space bar reaches this handler.
         /// </summary>
-        public void CheckBoxClicked(object sender, MouseEventArgs me)
+        public void CheckBoxClicked(object sender, EventArgs me)
         {
             CheckBox checkBox = (CheckBox)sender;
             string text = checkBox.Text;
             TreeNode node = getNode(checkBox.Text);
             Debug.WriteLine("Check box is Clicked " + text);
-            // The checkbox has already toggled before MouseClick fires, so its Checked value is
+            // The checkbox has already toggled before Click fires, so its Checked value is
             // the new state.
             node.Checked = checkBox.Checked;
             if (node.Tag.Equals("Parent"))
@@ -213,7 +212,7 @@ namespace DemoApp
                     checkBox.Checked = node.Checked;
                     checkBox.Anchor = AnchorStyles.Left | AnchorStyles.Right;
                     checkBox.BackColor = Color.White;
-                    checkBox.MouseClick += new MouseEventHandler(CheckBoxClicked);
+                    checkBox.Click += new EventHandler(CheckBoxClicked);
                     if (column == 0)
                     {
                         // Extra left margin indents only the first column away from the panel

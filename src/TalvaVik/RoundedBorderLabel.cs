@@ -256,6 +256,7 @@ namespace TalvaVik
             // The label is clipped to the path rebuilt on every paint; a new Region is created
             // each time and the old one is not disposed.
             this.Region = new Region(GraphPath);            
+            GraphPath.Dispose();
         }
     }
 }

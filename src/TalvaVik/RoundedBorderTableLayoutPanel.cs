@@ -234,7 +234,8 @@ namespace TalvaVik
 
             #endregion
 
-            // A new path and Region are built on every paint and neither is disposed.
+            // A new path and Region are built on every paint; the path is disposed once the Region
+            // holds it.
             System.Drawing.Drawing2D.GraphicsPath GraphPath = new System.Drawing.Drawing2D.GraphicsPath();
 
             #region InitialChecks
@@ -332,6 +333,7 @@ namespace TalvaVik
             // Assigning Region clips the control, including its children, to the rounded outline;
             // the edge is not anti-aliased.
             this.Region = new Region(GraphPath);
+            GraphPath.Dispose();
 
             // Without the gradient, only base painting shows the back colour, so the rounded shape
             // comes from the Region alone.
@@ -340,13 +342,14 @@ namespace TalvaVik
                 Rectangle formRect = new Rectangle(0, 0, this.Width, this.Height);
 
                 // A zero width or height makes this constructor throw, so the gradient needs a
-                // non-empty control. The brush is not disposed.
+                // non-empty control.
                 LinearGradientBrush br = new LinearGradientBrush(new Rectangle(0, 0, this.Width, this.Height),
                                                           topColor,
                                                           bottomColor,
                                                           this.gradientMode);
                
                 g.FillRectangle(br, formRect);
+                br.Dispose();
             }
         }
 
