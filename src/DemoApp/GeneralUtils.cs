@@ -1952,7 +1952,7 @@ URL_COMPONENTS lpUrlComponents);
                 {
                     using (StreamWriter sw = new StreamWriter(logfile))
                     {
-                        sw.WriteLine(Regex.Replace(UTF8Encoding.UTF8.GetString(stringStream.ToArray()), "password=\"[^\"]*\"", "password=\"*****\""));
+                        sw.WriteLine(maskPasswords(UTF8Encoding.UTF8.GetString(stringStream.ToArray())));
                     }
                 }
             }
@@ -2067,7 +2067,7 @@ URL_COMPONENTS lpUrlComponents);
                 writer.WriteEndElement();
                 writer.Flush();
                 writer.Close();
-                Logger.Log("GenerateSite24SaveXML :: " + Regex.Replace(UTF8Encoding.UTF8.GetString(stringStream.ToArray()), "password=\"[^\"]*\"", "password=\"*****\""));
+                Logger.Log("GenerateSite24SaveXML :: " + maskPasswords(UTF8Encoding.UTF8.GetString(stringStream.ToArray())));
             }
             catch (Exception e)
             {
@@ -2076,6 +2076,12 @@ URL_COMPONENTS lpUrlComponents);
             }
             return UTF8Encoding.UTF8.GetString(stringStream.ToArray());
 
+        }
+
+        // The steps' AuthInfo passwords stay out of what is logged.
+        private static string maskPasswords(string xml)
+        {
+            return Regex.Replace(xml, "password=\"[^\"]*\"", "password=\"*****\"");
         }
 
         public string replaceSpecialCharacters(string postString)
