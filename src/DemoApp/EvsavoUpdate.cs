@@ -451,8 +451,8 @@ namespace DemoApp
                     }));
                 }
 
-                Logger.addTragedyString("Error Message : " + e.Message);
-                Logger.addTragedyString("StackTrace : " + e.StackTrace);
+                Logger.addErrorString("Error Message : " + e.Message);
+                Logger.addErrorString("StackTrace : " + e.StackTrace);
             }
            
         }
@@ -533,7 +533,7 @@ namespace DemoApp
             {
                 Logger.Log("Exception e " + e.Message + "StackTrace : " + e.StackTrace);
 
-                Logger.addTragedyString("Exception e " + e.Message + "StackTrace : " + e.StackTrace);
+                Logger.addErrorString("Exception e " + e.Message + "StackTrace : " + e.StackTrace);
             }
 
             };
@@ -573,7 +573,7 @@ namespace DemoApp
             {
                 Logger.Log("Exception Message : " + e.Message + " Exceptioin Trace : " + e.StackTrace);
 
-                Logger.addTragedyString("Exception Message : " + e.Message + " Exceptioin Trace : " + e.StackTrace);
+                Logger.addErrorString("Exception Message : " + e.Message + " Exceptioin Trace : " + e.StackTrace);
             }
         }
 

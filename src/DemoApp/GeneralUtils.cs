@@ -643,7 +643,7 @@ URL_COMPONENTS lpUrlComponents);
                 {
                     GlobalData.getInstance().StatusCode = response.StatusCode;
 
-                    SendTragedyXML();
+                    SendErrorXML();
                     Logger.Log("GetUrlsForTransaction : response Status Code : " + response.StatusCode);
                     System.Diagnostics.Debug.WriteLine("GeneralUtils.URLSForTransaction:: " + response.StatusCode);
                     using (Stream responseStream = response.GetResponseStream())
@@ -670,7 +670,7 @@ URL_COMPONENTS lpUrlComponents);
             catch (System.Exception e)
             {
                 Logger.Log("Exception " + e.Message + " StackTrace : " + e.StackTrace);
-                Logger.addTragedyString("Exception " + e.Message + " StackTrace : " + e.StackTrace);
+                Logger.addErrorString("Exception " + e.Message + " StackTrace : " + e.StackTrace);
                 urlList = null;
             }
 
@@ -698,11 +698,11 @@ URL_COMPONENTS lpUrlComponents);
         }
 
 
-        public void SendTragedyXML()
+        public void SendErrorXML()
         {
         }
 
-        public string createTragedyXML()
+        public string createErrorXML()
         {
             StringBuilder bu = new StringBuilder();
 
@@ -710,9 +710,9 @@ URL_COMPONENTS lpUrlComponents);
             {
                 string UserName = GlobalData.getInstance().EmailID;
                 string Password = GlobalData.getInstance().Password;
-                int ErroredURLLIst = (int)GlobalData.getInstance().StatusCode;
+                int statusCode = (int)GlobalData.getInstance().StatusCode;
 
-                String TraceString = Logger.GetTragedyString();
+                String TraceString = Logger.GetErrorString();
 
 
 
@@ -730,7 +730,7 @@ URL_COMPONENTS lpUrlComponents);
             catch (Exception e)
             {
 				
-                Logger.Log("Exception while creating Tragedy XML Message : " + e.Message + " StackTrace : " + e.StackTrace);
+                Logger.Log("Exception while creating Error XML Message : " + e.Message + " StackTrace : " + e.StackTrace);
                 return "";
             }
             return bu.ToString();
@@ -787,7 +787,7 @@ URL_COMPONENTS lpUrlComponents);
 					
                     GlobalData.getInstance().StatusCode = response.StatusCode;
                     Logger.Log("GeneralUtils.GetTransactionNames :: Http Response Status Code " + response.StatusCode);
-                    SendTragedyXML();
+                    SendErrorXML();
                     using (Stream responseStream = response.GetResponseStream())
                     {
                         using (StreamReader respReader = new StreamReader(responseStream))
@@ -824,7 +824,7 @@ URL_COMPONENTS lpUrlComponents);
             catch (System.Exception e)
             {
                 Logger.Log("Exception "  + e.Message + " StackTrace : " + e.StackTrace);
-                Logger.addTragedyString("Exception " + e.Message + " StackTrace : " + e.StackTrace);
+                Logger.addErrorString("Exception " + e.Message + " StackTrace : " + e.StackTrace);
                 ht = null;
             }
             finally
@@ -903,7 +903,7 @@ URL_COMPONENTS lpUrlComponents);
                 {
                     GlobalData.getInstance().StatusCode = response.StatusCode;
                     Logger.Log("GeneralUtils.UpdateSequence :: Https Response Status Code " + response.StatusCode);
-                    SendTragedyXML();
+                    SendErrorXML();
                     using (Stream responseStream = response.GetResponseStream())
                     {
                         using (StreamReader respReader = new StreamReader(responseStream))
@@ -933,7 +933,7 @@ URL_COMPONENTS lpUrlComponents);
             {
                 System.Diagnostics.Debug.WriteLine("GeneralUtils.UpdateSequence :: Exception  " + e.Message + " StackTrace : " + e.StackTrace);
                 Logger.Log("GeneralUtils.UpdateSequence :: Exception  " + e.Message + " StackTrace : " + e.StackTrace);
-                Logger.addTragedyString("GeneralUtils.UpdateSequence :: Exception  " + e.Message + " StackTrace : " + e.StackTrace);
+                Logger.addErrorString("GeneralUtils.UpdateSequence :: Exception  " + e.Message + " StackTrace : " + e.StackTrace);
                 returnHashTable.Add("Status", "Exception");
                 returnHashTable.Add("Desc", string.Format("{0} : {1}", TranslationManager.GetString("apm.PreviewSave.updateTransaction.updateurlsequence.failed.Text"), e.Message));
                 returnHashTable.Add("StackTrace", e.StackTrace);
@@ -1013,7 +1013,7 @@ URL_COMPONENTS lpUrlComponents);
 					
                     GlobalData.getInstance().StatusCode = response.StatusCode;
                     Logger.Log("GeneralUtils.SaveToAPMServer :: Http Response Status Code " + response.StatusCode);
-                    SendTragedyXML();
+                    SendErrorXML();
                     using (Stream responseStream = response.GetResponseStream())
                     {
                         using (StreamReader respReader = new StreamReader(responseStream))
@@ -1042,7 +1042,7 @@ URL_COMPONENTS lpUrlComponents);
             {
                 System.Diagnostics.Debug.WriteLine("GenerateAPMSaveXML :: Exception  " + e.Message + " StackTrace : " + e.StackTrace);
                 Logger.Log("GeneralUrils.SaveToAPMServer :: Exception  " + e.Message + " StackTrace : " + e.StackTrace);
-                Logger.addTragedyString("GeneralUrils.SaveToAPMServer :: Exception  " + e.Message + " StackTrace : " + e.StackTrace);
+                Logger.addErrorString("GeneralUrils.SaveToAPMServer :: Exception  " + e.Message + " StackTrace : " + e.StackTrace);
                 returnHashTable.Add("Status", "Exception");
                 returnHashTable.Add("Desc", string.Format("{0} : {1} ", TranslationManager.GetString("apm.PreviewSave.saveSettings.saveError.Text"), e.Message));
                 returnHashTable.Add("StackTrace", e.StackTrace);
@@ -1113,7 +1113,7 @@ URL_COMPONENTS lpUrlComponents);
                 {
                     GlobalData.getInstance().StatusCode = response.StatusCode;
                     Logger.Log("GeneralUtils.LoadURLsForTransaction :: HttpResponse Status Code  " + response.StatusCode);
-                    SendTragedyXML();
+                    SendErrorXML();
                     using (Stream responseStream = response.GetResponseStream())
                     {
                         Logger.Log("LoadUrlsForTransaction Http Status Code : " + response.StatusCode);
@@ -1152,7 +1152,7 @@ URL_COMPONENTS lpUrlComponents);
             {
                 System.Diagnostics.Debug.WriteLine("GeneralUtils.LoadURLsForTransaction :: Exception  " + e.Message + " StackTrace : " + e.StackTrace);
                 Logger.Log("GeneralUtils.LoadURLsForTransaction :: Exception  " + e.Message + " StackTrace : " + e.StackTrace);
-                Logger.addTragedyString("GeneralUtils.LoadURLsForTransaction :: Exception  " + e.Message + " StackTrace : " + e.StackTrace);
+                Logger.addErrorString("GeneralUtils.LoadURLsForTransaction :: Exception  " + e.Message + " StackTrace : " + e.StackTrace);
                 returnHashTable.Clear();
                 returnHashTable.Add("Status", "Exception");
                 returnHashTable.Add("Desc", string.Format("{0} : {1}", TranslationManager.GetString("apm.PreviewSave.updateTransaction.loadurlsequence.failed.Text"), e.Message));
@@ -1238,7 +1238,7 @@ URL_COMPONENTS lpUrlComponents);
 					
                     GlobalData.getInstance().StatusCode = response.StatusCode;
                     Logger.Log("GeneralUtils.LoadAPMSequenceNames :: Http Response Status Code " + response.StatusCode);
-                    SendTragedyXML();
+                    SendErrorXML();
                     using (Stream responseStream = response.GetResponseStream())
                     {
                         Logger.Log("GeneralUtils.LoadAPMSequenceNames Response Code : " + response.StatusCode);
@@ -1275,7 +1275,7 @@ URL_COMPONENTS lpUrlComponents);
             {
                 System.Diagnostics.Debug.WriteLine("GeneralUtils.LoadAPMSequenceNames :: Exception  " + e.Message + " StackTrace : " + e.StackTrace);
                 Logger.Log("GeneralUtils.LoadAPMSequenceNames :: Exception  " + e.Message + " StackTrace : " + e.StackTrace);
-                Logger.addTragedyString("GeneralUtils.LoadAPMSequenceNames :: Exception  " + e.Message + " StackTrace : " + e.StackTrace);
+                Logger.addErrorString("GeneralUtils.LoadAPMSequenceNames :: Exception  " + e.Message + " StackTrace : " + e.StackTrace);
                 returnHashTable.Clear();
                 returnHashTable.Add("Status", "Exception");
                 returnHashTable.Add("Desc", string.Format("{0} : {1} ", TranslationManager.GetString("apm.PreviewSave.updateTransaction.loadsequencenames.failed.Text"), e.Message));
@@ -1457,7 +1457,7 @@ URL_COMPONENTS lpUrlComponents);
                 {
                     Logger.Log("e.Message : " + e.Message);
                     Logger.Log("e.StackTrace : " + e.StackTrace);
-                    Logger.addTragedyString(" Message " + e.Message + " StackTrace : " + e.StackTrace);
+                    Logger.addErrorString(" Message " + e.Message + " StackTrace : " + e.StackTrace);
                     if (e.Message.Contains("407"))
                     {
                         frmAuthenticate frmAuth = new frmAuthenticate();
@@ -1517,7 +1517,7 @@ URL_COMPONENTS lpUrlComponents);
 					
                     GlobalData.getInstance().StatusCode = response.StatusCode;
                     Logger.Log("GetAndStoreAPIKey :  Response Code " + response.StatusCode);
-                    SendTragedyXML();
+                    SendErrorXML();
                     using (Stream responseStream = response.GetResponseStream())
                     {
                         using (StreamReader respReader = new StreamReader(responseStream))
@@ -1577,7 +1577,7 @@ URL_COMPONENTS lpUrlComponents);
             {
 				
                 Logger.Log("GetAndStoreAPIKey :: Exception : " + e.Message + " StackTrace " + e.StackTrace);
-                Logger.addTragedyString("GetAndStoreAPIKey :: Exception : " + e.Message + " StackTrace " + e.StackTrace);
+                Logger.addErrorString("GetAndStoreAPIKey :: Exception : " + e.Message + " StackTrace " + e.StackTrace);
                 return false;
             }
             finally
@@ -1674,7 +1674,7 @@ URL_COMPONENTS lpUrlComponents);
                     {
                         GlobalData.getInstance().StatusCode = httpResponse.StatusCode;
                         Logger.Log("UpdateToServer : Status Code : " + httpResponse.StatusCode);
-                        SendTragedyXML();
+                        SendErrorXML();
                         using (StreamReader responseReader = new StreamReader(responseStream))
                         {
                             string readStr = responseReader.ReadToEnd();
@@ -1704,7 +1704,7 @@ URL_COMPONENTS lpUrlComponents);
             catch (System.Exception e)
             {
                 Logger.Log("Exception : " + e.Message + " StackTrace : " + e.StackTrace);
-                Logger.addTragedyString("Exception : " + e.Message + " StackTrace : " + e.StackTrace);
+                Logger.addErrorString("Exception : " + e.Message + " StackTrace : " + e.StackTrace);
             }
             finally
             {
@@ -1790,7 +1790,7 @@ URL_COMPONENTS lpUrlComponents);
                 {
                     GlobalData.getInstance().StatusCode = httpResponse.StatusCode;
                     Logger.Log("SaveToServer : The HttpStatusCode is : " + httpResponse.StatusCode);
-                    SendTragedyXML();
+                    SendErrorXML();
 
                     using (Stream responseStream = response.GetResponseStream())
                     {
@@ -1805,7 +1805,7 @@ URL_COMPONENTS lpUrlComponents);
             catch (System.Exception e)
             {
                 Logger.Log("Exception " + e.Message + " StackTrace : " + e.StackTrace);
-                Logger.addTragedyString("Exception " + e.Message + " StackTrace : " + e.StackTrace);
+                Logger.addErrorString("Exception " + e.Message + " StackTrace : " + e.StackTrace);
                 processSaveExceptionHandler(e);
             }
             finally
@@ -1960,7 +1960,7 @@ URL_COMPONENTS lpUrlComponents);
             {
                 Logger.Log("Error while writing XML" + e.Message);
                 Logger.Log(e.StackTrace);
-                Logger.addTragedyString("Message : " + e.Message + " StackTrace : " + e.StackTrace);
+                Logger.addErrorString("Message : " + e.Message + " StackTrace : " + e.StackTrace);
             }
             return UTF8Encoding.UTF8.GetString(stringStream.ToArray());
         }
@@ -2072,7 +2072,7 @@ URL_COMPONENTS lpUrlComponents);
             catch (Exception e)
             {
                 Logger.Log("Error while writing XML" + e.Message + " StackTrace : " + e.StackTrace);
-                Logger.addTragedyString("Message : " + e.Message + " StackTrace : " + e.StackTrace);
+                Logger.addErrorString("Message : " + e.Message + " StackTrace : " + e.StackTrace);
             }
             return UTF8Encoding.UTF8.GetString(stringStream.ToArray());
 
@@ -2216,7 +2216,7 @@ URL_COMPONENTS lpUrlComponents);
                 {
                     Logger.Log("getLocations : Response Code " + response.StatusCode);
                     GlobalData.getInstance().StatusCode = response.StatusCode;
-                    SendTragedyXML();
+                    SendErrorXML();
 
                     if (response.StatusCode != HttpStatusCode.OK)
                     {
@@ -2268,7 +2268,7 @@ URL_COMPONENTS lpUrlComponents);
             {
                 System.Diagnostics.Debug.WriteLine(e.Message + " StackTrace : " + e.StackTrace);
                 Logger.Log("GeneralUtils::getLocations :: e.Message : " + e.Message + " e.StackTrace() : " + e.StackTrace);
-                Logger.addTragedyString("GeneralUtils::getLocations :: e.Message : " + e.Message + " e.StackTrace() : " + e.StackTrace);
+                Logger.addErrorString("GeneralUtils::getLocations :: e.Message : " + e.Message + " e.StackTrace() : " + e.StackTrace);
             }
             finally
             {

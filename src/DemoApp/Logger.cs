@@ -5,13 +5,13 @@ using System.Text;
 namespace DemoApp
 {
     /// <summary>
-    /// Writes the log file beside the program and keeps the error texts ("tragedy strings") that
-    /// are sent with an error report.
+    /// Writes the log file beside the program and keeps the error texts that are sent with an
+    /// error report.
     /// </summary>
     public static class Logger
     {
         private static readonly object lockObject = new object();
-        private static StringBuilder tragedyString = new StringBuilder();
+        private static StringBuilder errorString = new StringBuilder();
 
         public static void Log(string message)
         {
@@ -29,19 +29,19 @@ namespace DemoApp
             }
         }
 
-        public static void addTragedyString(string message)
+        public static void addErrorString(string message)
         {
             lock (lockObject)
             {
-                tragedyString.AppendLine(message);
+                errorString.AppendLine(message);
             }
         }
 
-        public static string GetTragedyString()
+        public static string GetErrorString()
         {
             lock (lockObject)
             {
-                return tragedyString.ToString();
+                return errorString.ToString();
             }
         }
     }
