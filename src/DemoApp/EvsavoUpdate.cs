@@ -217,13 +217,13 @@ namespace DemoApp
             InitializeComponent();
         }
 
-        public void disableScreenControls(bool b)
+        public void enableScreenControls(bool enable)
         {
-            cmb_TransNames.Enabled = b;
-            btn_FetchURL.Enabled = b;
-            compareURLScreen1.Enabled = b;
-            panel_Parent.Enabled = b;
-            panel_OldUrls.Enabled = b;
+            cmb_TransNames.Enabled = enable;
+            btn_FetchURL.Enabled = enable;
+            compareURLScreen1.Enabled = enable;
+            panel_Parent.Enabled = enable;
+            panel_OldUrls.Enabled = enable;
         }
 
         /// <summary>
@@ -603,7 +603,7 @@ namespace DemoApp
 
             loadingAnimationControl1.AnimationControl.start();
 
-            disableScreenControls(false);
+            enableScreenControls(false);
         }
 
         public void stopLoading()
@@ -614,7 +614,7 @@ namespace DemoApp
 
             loadingAnimationControl1.AnimationControl.stop();
 
-            disableScreenControls(true);
+            enableScreenControls(true);
         }
 
         private void btn_FetchURL_Click(object sender, EventArgs e)
