@@ -206,31 +206,31 @@ namespace TalvaVik
 
             #region Initial Points
 
-            int firstRed_PointX = 0;
-            int firstRed_PointY = 0;
+            int leftEdgeTopX = 0;
+            int leftEdgeTopY = 0;
            
-            int redLineUp_XBot = 0;
-            int redLineUp_YBot = this.Height;
+            int leftEdgeBottomX = 0;
+            int leftEdgeBottomY = this.Height;
 
             
-            int ArcBottomLeft_PointX = 0;
-            int ArcBottomLeft_PointY = this.Height;
+            int bottomEdgeLeftX = 0;
+            int bottomEdgeLeftY = this.Height;
             
-            int secondRed_PointX = this.Width;
-            int secondRed_PointY = this.Height;
+            int rightEdgeBottomX = this.Width;
+            int rightEdgeBottomY = this.Height;
 
             
-            int ArcBottomRight_PointX = this.Width;
-            int ArcBottomRight_PointY = this.Height ;
+            int bottomEdgeRightX = this.Width;
+            int bottomEdgeRightY = this.Height ;
 
-            int redLineDown_XUp = this.Width ;
-            int redLineDown_YUp = 0;
+            int rightEdgeTopX = this.Width ;
+            int rightEdgeTopY = 0;
 
-            int thirdRed_PointX = this.Width;
-            int thirdRed_PointY = 0;
+            int topEdgeRightX = this.Width;
+            int topEdgeRightY = 0;
 
-            int fourthRed_PointX = 0;
-            int fourthRed_PointY = 0;
+            int topEdgeLeftX = 0;
+            int topEdgeLeftY = 0;
 
             #endregion
 
@@ -245,27 +245,27 @@ namespace TalvaVik
                
                 // With a rounded corner, the straight edges stop short of it by the radius value,
                 // e.g. radius 10 starts the left edge at y 10.
-                firstRed_PointY = topLeftCircleRadius;
-                fourthRed_PointX = topLeftCircleRadius;
+                leftEdgeTopY = topLeftCircleRadius;
+                topEdgeLeftX = topLeftCircleRadius;
             }
 
             if (bottomLeftRound)
             {
-                redLineUp_YBot = this.Height - bottomLeftCircleRadius;
-                ArcBottomLeft_PointX = bottomLeftCircleRadius;
+                leftEdgeBottomY = this.Height - bottomLeftCircleRadius;
+                bottomEdgeLeftX = bottomLeftCircleRadius;
             }
 
            
             if (bottomRightRound)
             {
-                ArcBottomRight_PointX = this.Width - bottomRightCircleRadius;
-                secondRed_PointY = this.Height - bottomRightCircleRadius;
+                bottomEdgeRightX = this.Width - bottomRightCircleRadius;
+                rightEdgeBottomY = this.Height - bottomRightCircleRadius;
             }
 
             if (topRightRound)
             {
-                redLineDown_YUp = topRightCircleRadius;
-                thirdRed_PointX = this.Width - topRightCircleRadius;
+                rightEdgeTopY = topRightCircleRadius;
+                topEdgeRightX = this.Width - topRightCircleRadius;
             }
 
 
@@ -280,10 +280,10 @@ namespace TalvaVik
                 // Sweeps from the top of the bounding ellipse to its left side, fitting the
                 // top-left corner. The edge endpoints sit at the full radius value while the arc
                 // ends at half of it, and GraphicsPath joins the gaps with straight segments.
-                GraphPath.AddArc(new Rectangle(0, 0, (int)topLeftCircleRadius, (int)topLeftCircleRadius), -90, -90);
+                GraphPath.AddArc(new Rectangle(0, 0, topLeftCircleRadius, topLeftCircleRadius), -90, -90);
             }
 
-            GraphPath.AddLine(new Point(firstRed_PointX, firstRed_PointY), new Point(redLineUp_XBot, redLineUp_YBot));
+            GraphPath.AddLine(new Point(leftEdgeTopX, leftEdgeTopY), new Point(leftEdgeBottomX, leftEdgeBottomY));
 
             if (bottomLeftRound)
             {
@@ -292,11 +292,11 @@ namespace TalvaVik
                 GraphPath.AddArc(
                             new System.Drawing.Rectangle(0,
                                                         this.Height - bottomLeftCircleRadius,
-                                                        (int)bottomLeftCircleRadius, (int)bottomLeftCircleRadius),
+                                                        bottomLeftCircleRadius, bottomLeftCircleRadius),
                             180, -90);
             }
 
-            GraphPath.AddLine(new Point(ArcBottomLeft_PointX, ArcBottomLeft_PointY), new Point(ArcBottomRight_PointX, ArcBottomRight_PointY));
+            GraphPath.AddLine(new Point(bottomEdgeLeftX, bottomEdgeLeftY), new Point(bottomEdgeRightX, bottomEdgeRightY));
 
             
             if (bottomRightRound)
@@ -306,12 +306,12 @@ namespace TalvaVik
                 GraphPath.AddArc(
                             new System.Drawing.Rectangle(this.Width - bottomRightCircleRadius,
                                                         this.Height - bottomRightCircleRadius,
-                                                        (int)bottomRightCircleRadius, (int)bottomRightCircleRadius),
+                                                        bottomRightCircleRadius, bottomRightCircleRadius),
                             -270, -90);
 
             }
 
-            GraphPath.AddLine(new Point(secondRed_PointX, secondRed_PointY), new Point(redLineDown_XUp, redLineDown_YUp));
+            GraphPath.AddLine(new Point(rightEdgeBottomX, rightEdgeBottomY), new Point(rightEdgeTopX, rightEdgeTopY));
 
             if (topRightRound)
             {
@@ -319,11 +319,11 @@ namespace TalvaVik
                 // corner.
                 GraphPath.AddArc(
                             this.Width - topRightCircleRadius,
-                            0, (int)topRightCircleRadius, (int)topRightCircleRadius, 0, -90);
+                            0, topRightCircleRadius, topRightCircleRadius, 0, -90);
 
             }
 
-            GraphPath.AddLine(new Point(thirdRed_PointX, thirdRed_PointY), new Point(fourthRed_PointX, fourthRed_PointY));
+            GraphPath.AddLine(new Point(topEdgeRightX, topEdgeRightY), new Point(topEdgeLeftX, topEdgeLeftY));
 
             #endregion
 
