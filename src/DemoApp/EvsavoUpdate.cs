@@ -633,9 +633,7 @@ namespace DemoApp
 
                 if (cmb_TransNames.SelectedItem is csExWB.SequenceData)
                 {
-                    SequenceData sqd = (SequenceData)cmb_TransNames.SelectedItem;
-
-                    selectedData = sqd;
+                    selectedData = (SequenceData)cmb_TransNames.SelectedItem;
 
                     // The step fetch runs on a worker thread. Results come back through
                     // populateUrlsForTransaction, which posts them to the UI thread.
@@ -662,9 +660,7 @@ namespace DemoApp
             }
             else if (cmb_TransNames.SelectedItem is csExWB.SequenceData)
             {
-                SequenceData sqd = (SequenceData)cmb_TransNames.SelectedItem;
-                
-                selectedData = sqd;
+                selectedData = (SequenceData)cmb_TransNames.SelectedItem;
             }
         }
     }

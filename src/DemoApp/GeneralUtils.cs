@@ -335,8 +335,7 @@ URL_COMPONENTS lpUrlComponents);
 
         public bool isUrlValidBasedOnResponseheader(URLData ud)
         {
-            string responseHeader = null;
-            responseHeader = "";
+            string responseHeader = "";
          
             if (ud.ResponseHeaders.Length > 0)
             {
@@ -1853,7 +1852,7 @@ URL_COMPONENTS lpUrlComponents);
 
 
                         // Replace special characters in path
-                        String urlString = String.Copy(ud.URL);
+                        String urlString = ud.URL;
                         urlString = HttpUtility.UrlDecode(urlString);
 
                         String newUrlString = replaceSpecialCharacters(urlString);
@@ -1877,11 +1876,11 @@ URL_COMPONENTS lpUrlComponents);
                         }
                         if (!String.IsNullOrEmpty(ud.StepName))
                         {
-                            writer.WriteAttributeString("stepName", replaceSpecialCharacters(String.Copy(ud.StepName)));
+                            writer.WriteAttributeString("stepName", replaceSpecialCharacters(ud.StepName));
                         }
                         if (!String.IsNullOrEmpty(ud.PostString))
                         {
-                            String str = HttpUtility.UrlDecode(String.Copy(ud.PostString));
+                            String str = HttpUtility.UrlDecode(ud.PostString);
                             str = replaceSpecialCharacters(str);
                             writer.WriteElementString("PostData", str);
                             System.Diagnostics.Debug.WriteLine("Post String  ****************** = " + str);
@@ -2171,8 +2170,7 @@ URL_COMPONENTS lpUrlComponents);
         {
             string ExePath = System.Windows.Forms.Application.ExecutablePath;
             string LogDirPath = Path.GetDirectoryName(ExePath);
-            string fileName = LogDirPath + "\\prefs.txt";
-            return fileName;
+            return LogDirPath + "\\prefs.txt";
         }
 
 

@@ -45,8 +45,7 @@ namespace DemoApp
         {
             get
             {
-                ArrayList secondaryLocations = secondayLocationTree1.getLocations();
-                return secondaryLocations;
+                return secondayLocationTree1.getLocations();
             }
         }
         public LocationsUserControl()
@@ -63,10 +62,9 @@ namespace DemoApp
             MethodInvoker populate = new MethodInvoker(delegate
             {
                 secondayLocationTree1.populateData(tn);
-                TreeNode root = tn;
                 // Only the second level under the root fills the combo; the root's direct children
                 // are skipped, so a tree with no grandchildren leaves the combo empty but enabled.
-                foreach (TreeNode n in root.Nodes)
+                foreach (TreeNode n in tn.Nodes)
                 {
                     foreach (TreeNode city in n.Nodes)
                     {

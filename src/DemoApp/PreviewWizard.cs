@@ -486,7 +486,6 @@ namespace DemoApp {
 
         void btn_Cancel_Click(object sender, System.EventArgs e)
         {
-            string temp = btn_Cancel.Text;
             // Checked by Tag because the Text is translated.
             if (btn_Cancel.Tag.Equals("Cancel"))
             {
@@ -542,7 +541,6 @@ namespace DemoApp {
         //Closing of the wizard
         private void PreviewWizard_FormClosing(object sender, FormClosingEventArgs e)
         {
-            string temp = btn_Cancel.Text;
             if (btn_Cancel.Tag.Equals("Cancel"))
             {
                 cancel = true;

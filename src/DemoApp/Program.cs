@@ -31,13 +31,7 @@ namespace DemoApp
         [STAThread]
         static void Main(string[] args)
         {
-            String land = CultureInfo.CurrentCulture.Parent.Name;
-
-            String region = RegionInfo.CurrentRegion.Name;
-
             CultureInfo objInfo = CultureInfo.CurrentCulture;
-
-            RegionInfo objRegion = RegionInfo.CurrentRegion;
 
             if (objInfo.IsNeutralCulture)
             {
@@ -78,15 +72,12 @@ namespace DemoApp
                 // LoadLibrary returns zero on failure. Any other handle means the library was loaded.
                 if (hmodule != IntPtr.Zero)
                 {
-                    IntPtr pDllRegister = IntPtr.Zero;
-
                     // Get the address of the exported registration function.
-
-                    pDllRegister = GetProcAddress(hmodule, "DllRegisterServer");
+                    IntPtr pDllRegister = GetProcAddress(hmodule, "DllRegisterServer");
 
                     DllRegUnRegAPI registerAPI = (DllRegUnRegAPI)Marshal.GetDelegateForFunctionPointer(pDllRegister, typeof(DllRegUnRegAPI));
 
-                    UInt32 result = registerAPI();
+                    registerAPI();
                 }
                 else
                 {
@@ -117,13 +108,13 @@ namespace DemoApp
                 }
                 else
                 {
-                    String hostName = args[0].ToString();
+                    String hostName = args[0];
 
                     try
                     {
                         // A port that is not a whole number throws. A message is shown and neither
                         // host nor port is set, so startup continues with the defaults.
-                        int portNo = Convert.ToInt32(args[1].ToString());
+                        int portNo = Convert.ToInt32(args[1]);
 
                         csExWB.GlobalData.getInstance().HostName = hostName;
 

@@ -134,9 +134,8 @@ namespace DemoApp
         public void CheckBoxClicked(object sender, EventArgs me)
         {
             CheckBox checkBox = (CheckBox)sender;
-            string text = checkBox.Text;
             TreeNode node = getNode(checkBox.Text);
-            Debug.WriteLine("Check box is Clicked " + text);
+            Debug.WriteLine("Check box is Clicked " + checkBox.Text);
             // The checkbox has already toggled before Click fires, so its Checked value is
             // the new state.
             node.Checked = checkBox.Checked;
