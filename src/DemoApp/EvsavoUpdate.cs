@@ -1,5 +1,3 @@
-#region ...code ...
-
 using System;
 using System.Windows.Forms;
 using System.Collections;
@@ -666,4 +664,3 @@ namespace DemoApp
     }
 
 }
-#endregion ...code ...

@@ -1,4 +1,3 @@
-#region ..code ...
 using System;
 using System.Windows.Forms;
 using System.Globalization;
@@ -143,4 +142,3 @@ namespace DemoApp
         }
     }
 }
-#endregion ..code ...
