@@ -21,7 +21,7 @@ namespace DemoApp
     class GeneralUtils
     {
         public static GeneralUtils genUtil = null;
-        private static byte[] bytes = UTF8Encoding.ASCII.GetBytes("CHANGEME");
+        private static byte[] cryptoKey = UTF8Encoding.ASCII.GetBytes("CHANGEME");
 
 
         [DllImport("wininet.dll")]
@@ -254,22 +254,22 @@ URL_COMPONENTS lpUrlComponents);
         {
             String dotSeparator = ".";
             int len = fileName.Length;
-            int subbingStart = -1;
+            int extensionStart = -1;
             if (len > 5)
             {
-                subbingStart = fileName.IndexOf(dotSeparator, len - 5);
+                extensionStart = fileName.IndexOf(dotSeparator, len - 5);
             }
             else
             {
-                subbingStart = fileName.IndexOf(dotSeparator);
+                extensionStart = fileName.IndexOf(dotSeparator);
             }
-            if (subbingStart == -1)
+            if (extensionStart == -1)
             {
                 return "";
             }
             else
             {
-                String extension = fileName.Substring(subbingStart, len - subbingStart);
+                String extension = fileName.Substring(extensionStart, len - extensionStart);
 
                 return extension;
             }
@@ -323,9 +323,9 @@ URL_COMPONENTS lpUrlComponents);
             }
 
             ArrayList fileExtensions = GlobalData.getInstance().FileExtensionSelList;
-            for (int i = fileExtensions.Count, count = 0; count < i; count++)
+            for (int i = 0, count = fileExtensions.Count; i < count; i++)
             {
-                if (pathAndQuery.EndsWith(fileExtensions[count].ToString()))
+                if (pathAndQuery.EndsWith(fileExtensions[i].ToString()))
                 {
                     return false;
                 }
@@ -345,8 +345,8 @@ URL_COMPONENTS lpUrlComponents);
             ArrayList mimeList = GlobalData.getInstance().MimeExtnSelList;
             for (int i = 0; i < mimeList.Count; i++)
             {
-                string s1 = mimeList[i].ToString() ;
-                if (responseHeader.Contains(s1))
+                string mimeFilter = mimeList[i].ToString() ;
+                if (responseHeader.Contains(mimeFilter))
                 {
                     return false;
                 }
@@ -658,8 +658,8 @@ URL_COMPONENTS lpUrlComponents);
                             XmlNodeList nodes = xdoc.GetElementsByTagName("URL");
                             for (int i = 0; i < nodes.Count; i++)
                             {
-                                XmlNode x1 = nodes.Item(i);
-                                urlList.Add(x1.InnerText);
+                                XmlNode node = nodes.Item(i);
+                                urlList.Add(node.InnerText);
                             }
                         }
                     }
@@ -703,7 +703,7 @@ URL_COMPONENTS lpUrlComponents);
 
         public string createErrorXML()
         {
-            StringBuilder bu = new StringBuilder();
+            StringBuilder builder = new StringBuilder();
 
             try
             {
@@ -720,9 +720,9 @@ URL_COMPONENTS lpUrlComponents);
                 {
                     for (int j = 0, count = GlobalData.getInstance().FilteredURLs.Count; j < count; j++)
                     {
-                        URLData d = (URLData)GlobalData.getInstance().FilteredURLs[j];
-                        bu.Append(":-:");
-                        bu.Append(d.URL);
+                        URLData ud = (URLData)GlobalData.getInstance().FilteredURLs[j];
+                        builder.Append(":-:");
+                        builder.Append(ud.URL);
                     }
                 }
             }
@@ -732,7 +732,7 @@ URL_COMPONENTS lpUrlComponents);
                 Logger.Log("Exception while creating Error XML Message : " + e.Message + " StackTrace : " + e.StackTrace);
                 return "";
             }
-            return bu.ToString();
+            return builder.ToString();
         }
 
 
@@ -800,21 +800,21 @@ URL_COMPONENTS lpUrlComponents);
                             XmlNodeList nodes = xdoc.GetElementsByTagName("TRANSACTION");
 
                             ArrayList transList = new ArrayList();
-                            ArrayList MonitorIDs = new ArrayList();
+                            ArrayList monitorIDs = new ArrayList();
                             for (int i = 0; i < nodes.Count; i++)
                             {
-                                XmlNode x1 = nodes.Item(i);
-                                XmlElement elem = (XmlElement)x1;
-                                XmlNode xdata = elem.GetElementsByTagName("NAME").Item(0);
+                                XmlNode node = nodes.Item(i);
+                                XmlElement elem = (XmlElement)node;
+                                XmlNode nameData = elem.GetElementsByTagName("NAME").Item(0);
                                 XmlNode monitorData = elem.GetElementsByTagName("MONITORID").Item(0);
-                                if ((xdata != null) && (monitorData != null))
+                                if ((nameData != null) && (monitorData != null))
                                 {
-                                    transList.Add(xdata.InnerText);
-                                    MonitorIDs.Add(monitorData.InnerText);
+                                    transList.Add(nameData.InnerText);
+                                    monitorIDs.Add(monitorData.InnerText);
                                 }
                             }
                             ht.Add("keys", transList);
-                            ht.Add("values", MonitorIDs);
+                            ht.Add("values", monitorIDs);
                             Logger.Log("GetTransactionNames : received transaction count : " + transList.Count);
                         }
                     }
@@ -1018,18 +1018,18 @@ URL_COMPONENTS lpUrlComponents);
                         using (StreamReader respReader = new StreamReader(responseStream))
                         {
                             res = respReader.ReadToEnd();
-                            Logger.Log("GeneralUrils.SaveToAPMServer Response Received : " + res);
+                            Logger.Log("GeneralUtils.SaveToAPMServer Response Received : " + res);
 
                             if (response.StatusCode == HttpStatusCode.OK)
                             {
-                                Logger.Log("GeneralUrils.SaveToAPMServer : Saved successfully ");
+                                Logger.Log("GeneralUtils.SaveToAPMServer : Saved successfully ");
                                 returnHashTable.Add("Status", "Success");
                                 returnHashTable.Add("Desc", TranslationManager.GetString("apm.PreviewSave.saveSettings.savedSuccessfully.Text"));
                                 
                             }
                             else
                             {
-                                Logger.Log("GeneralUrils.SaveToAPMServer : Error Message " + response.StatusDescription);
+                                Logger.Log("GeneralUtils.SaveToAPMServer : Error Message " + response.StatusDescription);
                                 returnHashTable.Add("Status", "Failed");
                                 returnHashTable.Add("Desc", string.Format("{0} : {1} ", TranslationManager.GetString("apm.PreviewSave.saveSettings.saveError.Text"), response.StatusDescription));
                             }
@@ -1039,9 +1039,9 @@ URL_COMPONENTS lpUrlComponents);
             }
             catch (System.Exception e)
             {
-                System.Diagnostics.Debug.WriteLine("GenerateAPMSaveXML :: Exception  " + e.Message + " StackTrace : " + e.StackTrace);
-                Logger.Log("GeneralUrils.SaveToAPMServer :: Exception  " + e.Message + " StackTrace : " + e.StackTrace);
-                Logger.addErrorString("GeneralUrils.SaveToAPMServer :: Exception  " + e.Message + " StackTrace : " + e.StackTrace);
+                System.Diagnostics.Debug.WriteLine("GeneralUtils.SaveToAPMServer :: Exception  " + e.Message + " StackTrace : " + e.StackTrace);
+                Logger.Log("GeneralUtils.SaveToAPMServer :: Exception  " + e.Message + " StackTrace : " + e.StackTrace);
+                Logger.addErrorString("GeneralUtils.SaveToAPMServer :: Exception  " + e.Message + " StackTrace : " + e.StackTrace);
                 returnHashTable.Add("Status", "Exception");
                 returnHashTable.Add("Desc", string.Format("{0} : {1} ", TranslationManager.GetString("apm.PreviewSave.saveSettings.saveError.Text"), e.Message));
                 returnHashTable.Add("StackTrace", e.StackTrace);
@@ -1380,20 +1380,20 @@ URL_COMPONENTS lpUrlComponents);
                                         {
                                             return false;
                                         }
-                                        ArrayList ar = (ArrayList)apiKeyHT["result"];
-                                        if (ar == null)
+                                        ArrayList results = (ArrayList)apiKeyHT["result"];
+                                        if (results == null)
                                         {
                                             return false;
                                         }
-                                        Hashtable ht1 = (Hashtable)ar[0];
-                                        string s1 = ht1["APIKey"].ToString();
+                                        Hashtable firstResult = (Hashtable)results[0];
+                                        string apiKey = firstResult["APIKey"].ToString();
 
                                         GlobalData.getInstance().HostName = hostname;
                                         GlobalData.getInstance().PortNo = Convert.ToInt32(port);
                                         GlobalData.getInstance().UserName = userName;
                                         GlobalData.getInstance().Password = password;
                                         GlobalData.getInstance().UseHttps = useHttps;
-                                        GlobalData.getInstance().ApiKey = s1;
+                                        GlobalData.getInstance().ApiKey = apiKey;
                                         return true;
                                     }
                                     return false;
@@ -1558,11 +1558,11 @@ URL_COMPONENTS lpUrlComponents);
                                 Logger.Log("GetAndStoreAPIKey :: status " + status);
                                 if (status.ToLower().Contains("success"))
                                 {
-                                    string APIKey = ht["apikey"].ToString();
+                                    string apiKey = ht["apikey"].ToString();
 
                                     GlobalData.getInstance().EmailID = emailID;
                                     GlobalData.getInstance().Password = password;
-                                    GlobalData.getInstance().ApiKey = APIKey;
+                                    GlobalData.getInstance().ApiKey = apiKey;
                                     //Store credentials the settings file
                                     WriteServerDetailsToDisk();
                                     return true;
@@ -2105,7 +2105,7 @@ URL_COMPONENTS lpUrlComponents);
             }
             DESCryptoServiceProvider cryptoProvider = new DESCryptoServiceProvider();
             MemoryStream memoryStream = new MemoryStream();
-            CryptoStream cryptoStream = new CryptoStream(memoryStream, cryptoProvider.CreateEncryptor(bytes, bytes), CryptoStreamMode.Write);
+            CryptoStream cryptoStream = new CryptoStream(memoryStream, cryptoProvider.CreateEncryptor(cryptoKey, cryptoKey), CryptoStreamMode.Write);
             StreamWriter writer = new StreamWriter(cryptoStream);
             writer.Write(originalString);
             writer.Flush();
@@ -2122,7 +2122,7 @@ URL_COMPONENTS lpUrlComponents);
             }
             DESCryptoServiceProvider cryptoProvider = new DESCryptoServiceProvider();
             MemoryStream memoryStream = new MemoryStream(Convert.FromBase64String(cryptedString));
-            CryptoStream cryptoStream = new CryptoStream(memoryStream, cryptoProvider.CreateDecryptor(bytes, bytes), CryptoStreamMode.Read);
+            CryptoStream cryptoStream = new CryptoStream(memoryStream, cryptoProvider.CreateDecryptor(cryptoKey, cryptoKey), CryptoStreamMode.Read);
             StreamReader reader = new StreamReader(cryptoStream);
             return reader.ReadToEnd();
         }
@@ -2244,8 +2244,8 @@ URL_COMPONENTS lpUrlComponents);
                         {
                             continue;
                         }
-                        TreeNode node0 = new TreeNode(subArray[0]);
-                        node.Nodes.Add(node0);
+                        TreeNode groupNode = new TreeNode(subArray[0]);
+                        node.Nodes.Add(groupNode);
                         if (subArray.Length > 1)
                         {
                             String[] subSubArray = subArray[1].Split(new char[] { ',' });
@@ -2255,8 +2255,8 @@ URL_COMPONENTS lpUrlComponents);
                                 {
                                     continue;
                                 }
-                                TreeNode node1 = new TreeNode(subSubArray[d]);
-                                node0.Nodes.Add(node1);
+                                TreeNode locationNode = new TreeNode(subSubArray[d]);
+                                groupNode.Nodes.Add(locationNode);
                             }
                         }
                     }

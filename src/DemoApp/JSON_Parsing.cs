@@ -17,8 +17,8 @@ namespace DemoApp
             
             try
             {
-                JSONAdapter JSONObject = new JSONAdapter();
-                responseObject = JSONObject.ToObject(response);
+                JSONAdapter adapter = new JSONAdapter();
+                responseObject = adapter.ToObject(response);
                 if (responseObject == null) return null;
             }
             catch (Exception ex)
