@@ -16,12 +16,12 @@ namespace DemoApp {
 		/// with any value other than 1 or 2, Next on the preview validates and then stays put.
 		/// </summary>
 		int actionCode = -1;
-		enum ActionType {
+		internal enum ActionType {
 			NewSequence=1,
 			Update=2
 		};
         bool cancel = false;
-        enum ToolType  { 
+        internal enum ToolType  { 
                           ApplicationManager=1,
                           Evsavo=2,
                           TransactionRecorder =3};

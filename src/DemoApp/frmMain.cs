@@ -41,11 +41,11 @@ namespace DemoApp
         }
 
         /// <summary>
-        /// PreviewWizard's ToolType: 1 for the Application Manager, 2 for Evsavo.
+        /// The PreviewWizard.ToolType of the chosen server.
         /// </summary>
         private int ToolCode
         {
-            get { return rdo_Evsavo.Checked ? 2 : 1; }
+            get { return (int)(rdo_Evsavo.Checked ? PreviewWizard.ToolType.Evsavo : PreviewWizard.ToolType.ApplicationManager); }
         }
 
         private void frmMain_Load(object sender, EventArgs e)
@@ -119,16 +119,16 @@ namespace DemoApp
 
         private void btn_Save_Click(object sender, EventArgs e)
         {
-            showWizard(1);
+            showWizard((int)PreviewWizard.ActionType.NewSequence);
         }
 
         private void btn_Update_Click(object sender, EventArgs e)
         {
-            showWizard(2);
+            showWizard((int)PreviewWizard.ActionType.Update);
         }
 
         /// <summary>
-        /// actionCode is PreviewWizard's ActionType: 1 saves a new sequence, 2 updates one.
+        /// actionCode is a PreviewWizard.ActionType: a new sequence is saved, or one is updated.
         /// </summary>
         private void showWizard(int actionCode)
         {

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using csExWB;
 using Xunit;
+using static DemoApp.PreviewWizard;
 
 namespace DemoApp.Tests
 {
@@ -16,11 +17,11 @@ namespace DemoApp.Tests
             Application.ThreadException += (sender, e) => System.Console.WriteLine(e.Exception.Message);
         }
 
-        private static PreviewWizard OpenWizard(int toolCode, int actionCode)
+        private static PreviewWizard OpenWizard(ToolType tool, ActionType action)
         {
-            GlobalData.getInstance().ActionCode = actionCode;
+            GlobalData.getInstance().ActionCode = (int)action;
             PreviewWizard wizard = new PreviewWizard();
-            wizard.ToolCode = toolCode;
+            wizard.ToolCode = (int)tool;
             wizard.Show();
             return wizard;
         }
@@ -59,7 +60,7 @@ namespace DemoApp.Tests
             UI.SignInToAppManager();
             UI.Record("http://shop.example.com/", "http://shop.example.com/login?user=a&next=cart", "http://shop.example.com/cart");
             string name = UI.NewName("R&D + QA 100%");
-            using (PreviewWizard wizard = OpenWizard(1, 1))
+            using (PreviewWizard wizard = OpenWizard(ToolType.ApplicationManager, ActionType.NewSequence))
             {
                 DataGridView grid = UI.Find<DataGridView>(wizard, "grid_Steps");
                 Assert.Equal(3, grid.Rows.Count);
@@ -96,7 +97,7 @@ namespace DemoApp.Tests
             Assert.Equal("Success", GeneralUtils.getInstance().SaveToAPMServer()["Status"]);
 
             UI.Record("http://new.example.com/1", "http://new.example.com/2", "http://new.example.com/3");
-            using (PreviewWizard wizard = OpenWizard(1, 2))
+            using (PreviewWizard wizard = OpenWizard(ToolType.ApplicationManager, ActionType.Update))
             {
                 UserControl screen = UI.Find<UserControl>(wizard, "apmUpdateScreen1");
                 UI.Click(wizard, "btn_Next");
@@ -126,12 +127,12 @@ namespace DemoApp.Tests
             UI.Record("http://shop.example.com/", "http://shop.example.com/cart");
             string name = UI.NewName("evsavo-save");
             // A wizard closed earlier in the session must leave the next one its locations and result.
-            using (PreviewWizard earlier = OpenWizard(2, 1))
+            using (PreviewWizard earlier = OpenWizard(ToolType.Evsavo, ActionType.NewSequence))
             {
                 UI.Click(earlier, "btn_Next");
                 UI.WaitFor(() => UI.Find<ComboBox>(earlier, "cmb_PrimaryLocations").Items.Count > 0);
             }
-            using (PreviewWizard wizard = OpenWizard(2, 1))
+            using (PreviewWizard wizard = OpenWizard(ToolType.Evsavo, ActionType.NewSequence))
             {
                 UI.Click(wizard, "btn_Next");
                 ComboBox primary = UI.Find<ComboBox>(wizard, "cmb_PrimaryLocations");
@@ -181,7 +182,7 @@ namespace DemoApp.Tests
             GeneralUtils.getInstance().processSaveResult -= saved;
 
             UI.Record("http://new.example.com/1", "http://new.example.com/2");
-            using (PreviewWizard wizard = OpenWizard(2, 2))
+            using (PreviewWizard wizard = OpenWizard(ToolType.Evsavo, ActionType.Update))
             {
                 UserControl screen = UI.Find<UserControl>(wizard, "evsavoUpdate");
                 Button next = UI.Find<Button>(wizard, "btn_Next");
@@ -215,7 +216,7 @@ namespace DemoApp.Tests
             UI.SignInToEvsavo();
             data.Password = "wrong";
             UI.Record("http://shop.example.com/");
-            using (PreviewWizard wizard = OpenWizard(2, 2))
+            using (PreviewWizard wizard = OpenWizard(ToolType.Evsavo, ActionType.Update))
             {
                 ComboBox names = UI.Find<ComboBox>(UI.Find<UserControl>(wizard, "evsavoUpdate"), "cmb_TransNames");
                 UI.AnswerMessageBox("OK");
@@ -230,7 +231,7 @@ namespace DemoApp.Tests
         {
             UI.SignInToAppManager();
             data.FilteredURLs.Clear();
-            using (PreviewWizard wizard = OpenWizard(1, 1))
+            using (PreviewWizard wizard = OpenWizard(ToolType.ApplicationManager, ActionType.NewSequence))
             {
                 Button next = UI.Find<Button>(wizard, "btn_Next");
                 Button back = UI.Find<Button>(wizard, "btn_Back");
@@ -255,7 +256,7 @@ namespace DemoApp.Tests
                 UI.Click(wizard, "btn_Cancel");
                 Assert.False(wizard.Cancel);
             }
-            using (PreviewWizard wizard = OpenWizard(1, 1))
+            using (PreviewWizard wizard = OpenWizard(ToolType.ApplicationManager, ActionType.NewSequence))
             {
                 UI.Click(wizard, "btn_Cancel");
                 Assert.True(wizard.Cancel);
