@@ -131,7 +131,7 @@ namespace DemoApp
         /// <summary>
         /// Wired to Click, so a toggle with the mouse or the space bar reaches this handler.
         /// </summary>
-        public void CheckBoxClicked(object sender, EventArgs me)
+        public void CheckBoxClicked(object sender, EventArgs e)
         {
             CheckBox checkBox = (CheckBox)sender;
             TreeNode node = getNode(checkBox.Text);
