@@ -21,7 +21,7 @@ namespace DemoApp
     class GeneralUtils
     {
         public static GeneralUtils genUtil = null;
-        private static byte[] cryptoKey = UTF8Encoding.ASCII.GetBytes("CHANGEME");
+        private static byte[] cryptoKey = Encoding.ASCII.GetBytes("CHANGEME");
 
 
         [DllImport("wininet.dll")]
